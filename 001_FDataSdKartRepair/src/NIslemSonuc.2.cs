@@ -1,0 +1,10 @@
+namespace FDataSdKartRepair
+{
+    /// <summary>
+    /// Adds a payload. Data keeps its default unless the operation sets it.
+    /// </summary>
+    internal class NIslemSonuc<T> : NIslemSonuc
+    {
+        public T Data { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace FDataSdKartRepair
+{
+    /// <summary>
+    /// Signature of PaketYuklendi. The sender is the Constants instance.
+    /// </summary>
+    public delegate void PaketYukleEventHanler(object sender,PaketYukleEventArgs e);
+}

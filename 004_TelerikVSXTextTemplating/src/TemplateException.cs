@@ -1,0 +1,48 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Runtime.Serialization;
+
+
+namespace Telerik.VSX.TextTemplating
+{
+
+    [Serializable]
+    public class TemplateException : Exception
+    {
+        CompilerErrorCollection compilerErrors;
+        string renderedErrors;
+        public TemplateException(CompilerErrorCollection compilerErrors)
+        {
+            this.compilerErrors = compilerErrors;
+        }
+        /// <summary>
+        /// Restores only the base exception state when deserialized.
+        /// </summary>
+        protected TemplateException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+        public CompilerErrorCollection CompilerErrors { get { return this.compilerErrors; } set { this.compilerErrors = value; } }
+        public override string ToString()
+        {
+            // The text is built on the first call only, so later changes to CompilerErrors do not
+            // show up in it.
+            if(this.renderedErrors == null)
+            {
+                System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                foreach (CompilerError error in this.compilerErrors)
+                {
+                    sb.Append(error.ErrorText);
+                    sb.Append(Environment.NewLine);
+                    // Every error, the last one included, is followed by its own line of 100
+                    // dashes.
+                    sb.Append(new string('-', 100));
+                    sb.Append(Environment.NewLine);
+                }
+                this.renderedErrors = sb.ToString();
+            }
+            return this.renderedErrors;
+        }
+
+    }
+}

@@ -191,7 +191,7 @@ namespace PrideRio
                     string satir = okunanListe[i];
                     string dosyaIsmi="";
                     // A line whose tail after "]*[" is shorter than 4 characters is treated as a
-                    // folder entry. Every other line, including an empty one, goes to the file
+                    // folder entry. Every other line, except an empty one, goes to the file
                     // branch.
                     if (satir != "" && satir.Substring(satir.IndexOf("]*[") + 3).Length < 4)
                     {
@@ -203,7 +203,7 @@ namespace PrideRio
                         klasorListesi[klasorSayisi] = satir.Substring(satir.IndexOf("\\") + 1);
                         klasorSayisi++;
                     }
-                    else
+                    else if (satir != "")
                     {
                         satir = satir.Replace("[", "");
                         satir = satir.Replace("]", "");

@@ -352,6 +352,8 @@ namespace FDataSdKartRepair
                 sonuc = SeriPortYaz(Komut.DosyaSil(dosya));
                 Thread.Sleep(100);
                 var okunan = SeriPortOku();
+                // Without a reply whose status is 00 or 04 the delete fails.
+                sonuc = new NIslemSonuc(false, "Dosya Silme İşlemi Başarısız");
                 if (okunan.IsSuccess)
                 {
                     // The reply's status is the two characters at index 9. A reply shorter than 11
@@ -362,8 +364,6 @@ namespace FDataSdKartRepair
                         sonuc.IsSuccess = true;
                     }
                 }
-                sonuc.Message = "Dosya Silme İşlemi Başarılı";
-                sonuc.IsSuccess = true;
             }
             catch (Exception ex)
             {
@@ -416,6 +416,8 @@ namespace FDataSdKartRepair
                 Thread.Sleep(100);
 
                 var okunan = SeriPortOku();
+                // Without a reply whose status is 00 the creation fails.
+                sonuc = new NIslemSonuc(false, "Dosya Oluşturma İşlemi Başarısız");
                 if (okunan.IsSuccess)
                 {
                     if (okunan.Data.Substring(9, 2) == "00")
@@ -484,6 +486,7 @@ namespace FDataSdKartRepair
                     }
                     else
                     {
+                        sonuc.IsSuccess = false;
                         sonuc.Message = "Paket Yükleme Başarısız.Paket No : " + i + " Dosya : " + dosya.Key;
                         return sonuc;
                     }

@@ -3,7 +3,7 @@ namespace FDataSdKartRepair
     /// <summary>
     /// Adds a payload. Data keeps its default unless the operation sets it.
     /// </summary>
-    internal class NIslemSonuc<T> : NIslemSonuc
+    public class NIslemSonuc<T> : NIslemSonuc
     {
         public T Data { get; set; }
     }

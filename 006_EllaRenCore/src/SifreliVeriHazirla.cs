@@ -1,5 +1,6 @@
 using System;
 using System.Security.Cryptography;
+using FDataSdKartRepair;
 
 namespace EllaRen.Core
 {
@@ -11,9 +12,9 @@ namespace EllaRen.Core
         /// <summary>
         /// AES şifreleme yapılmış bir veriyi seriport yardımıyla dışarıya göndermeye hazır hale getirmeye yarayan metod
         /// </summary>
-        public static CoreResult<string> SeriportHazirla(this string data)
+        public static NIslemSonuc<string> SeriportHazirla(this string data)
         {
-            CoreResult<string> res = new CoreResult<string>() { Data = "", IsSuccess = false, Message = "" };
+            NIslemSonuc<string> res = new NIslemSonuc<string>() { Data = "", IsSuccess = false, Message = "" };
 
             // Keeps the last six characters as the trailer. Input shorter than seven characters
             // makes Substring throw.
@@ -24,7 +25,7 @@ namespace EllaRen.Core
             data = data.Substring(1, data.Length - 7); //1. karakterde tipi belirtiliyordu, onu da sildik
             // The checksum covers only the stripped payload. The type character and the trailer
             // are not included.
-            string checksum = LogicalOperations.ChecksumHazirla(data);
+            string checksum = FDataSdKartRepair.Core.ChecksumHazirla(data);
 
             // Counts payload bytes as two hex characters each, plus one, before the checksum and
             // trailer are appended. For example, 20 hex characters give 10 + 1 = 11, which is
@@ -47,9 +48,9 @@ namespace EllaRen.Core
         /// içinde artık değer barındıran ya da şifreleme yapılmış veriyi(mesela "07 52 DF D2 C6 55 32 05 07 50 F4 4C B1 2C 27 A8 22 DE 23 58 0F 1B 03")
         /// "e0" ya da "p07" işaretinden sonraki verilerin alınıp gerekiyorsa şifre çözmeye göndererek şifresiz(mesela "05 07 52 DF D2 32 05 05 07 50 F4 22 DE 23 58 0F 1B 03") hale getiren metod
         /// </summary>
-        public static CoreResult<string> DataTemizle(this string data)
+        public static NIslemSonuc<string> DataTemizle(this string data)
         {
-            CoreResult<string> res = new CoreResult<string>() { Data = "", IsSuccess = false, Message = "" };
+            NIslemSonuc<string> res = new NIslemSonuc<string>() { Data = "", IsSuccess = false, Message = "" };
 
             int sayac;
             // "e00" is tested before "e0" because any text containing "e00" also contains "e0".

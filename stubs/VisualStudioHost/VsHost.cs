@@ -44,7 +44,7 @@ namespace VisualStudioHost
             object toolWindows = new HostObject(typeof(ToolWindows))
                 .Get("ToolBox", () => new HostObject(typeof(ToolBox)).Get("ToolBoxTabs", () => toolBoxTabs).Proxy)
                 .Get("OutputWindow", () => new HostObject(typeof(OutputWindow)).Get("OutputWindowPanes", () => outputPanes).Proxy).Proxy;
-            object statusBar = new HostObject(typeof(StatusBar)).Get("Text", () => StatusText).Set("Text", v => StatusText = (string)v).Proxy;
+            object statusBar = new HostObject(typeof(StatusBar)).Get("Text", () => StatusText).Set("Text", v => { StatusText = (string)v; StatusTexts.Add(StatusText); }).Proxy;
             object mainWindow = new HostObject(typeof(Window)).Get("HWnd", () => IntPtr.Zero).Proxy;
             object selectedItems = new HostObject(typeof(SelectedItems))
                 .Collection(() => selectedItem == null ? new HostObject[0] : new[] { selectedItem }, s => ((SelectedItem)s.Proxy).Name).Proxy;
@@ -72,6 +72,9 @@ namespace VisualStudioHost
         public string SolutionDirectory { get; set; }
 
         public string StatusText { get; set; }
+
+        /// <summary>Every text the status bar showed, in order.</summary>
+        public readonly List<string> StatusTexts = new List<string>();
 
         /// <summary>The project of the selection (DTE.ActiveSolutionProjects), or null.</summary>
         public Project ActiveProject { get; private set; }
@@ -164,7 +167,7 @@ namespace VisualStudioHost
                     text.AppendFormat("  {0}\n", item.Name);
                 }
             }
-            text.AppendFormat("Status bar: {0}\n", StatusText);
+            StatusTexts.ForEach(t => text.AppendFormat("Status bar: {0}\n", t));
             foreach (KeyValuePair<string, string> pane in OutputPanes)
             {
                 text.AppendFormat("Output pane \"{0}\":\n{1}", pane.Key, pane.Value);

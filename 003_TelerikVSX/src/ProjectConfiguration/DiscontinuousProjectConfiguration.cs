@@ -59,9 +59,9 @@ namespace Telerik.VSX.ProjectConfiguration
             }
               
 
-			// Any result other than None counts as success, including Cancel-like values, unlike
-			// the streamlined path which requires Ok.
-			return dataCollectionResult != DataCollectionResult.None;
+			// Only Ok counts as success, as in the streamlined path; a cancelled wizard collected
+			// nothing.
+			return dataCollectionResult == DataCollectionResult.Ok;
 		}
         
         /// <summary>

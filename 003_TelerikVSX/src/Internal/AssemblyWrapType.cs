@@ -1,0 +1,8 @@
+namespace Telerik.VSX.Internal
+{
+    public enum AssemblyWrapType
+    {
+        Managed,
+        ActiveX
+    }
+}

@@ -42,9 +42,9 @@ namespace FDataSdKartRepair
         /// </summary>
         private Constants()
         {
-            // SeriPort is null until this runs, so static methods that touch the port call
-            // GetIsntance first when _instance is null.
-            SeriPort = new SerialPort();
+            // SeriPort is null until this runs; reading SeriPort creates the instance first. A
+            // reply that does not come within ReadTimeout ends the read with a TimeoutException.
+            SeriPort = new SerialPort {ReadTimeout = 3000};
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace FDataSdKartRepair
         /// </summary>
         private static SerialPort SeriPort
         {
-            get { return _seriPort; }
+            get { if (_instance == null) GetIsntance(); return _seriPort; }
             [UsedImplicitly] set { _seriPort = value; }
         }
 
@@ -171,7 +171,7 @@ namespace FDataSdKartRepair
                 return sonuc;
             var kontol = SeriPortOku();
             if (!kontol.IsSuccess)
-                return sonuc;
+                return kontol;
             sonuc.IsSuccess = true;
             sonuc.Message = "Baglantı Kes İşlemi Başarılı";
             return sonuc;
@@ -253,7 +253,8 @@ namespace FDataSdKartRepair
             try
             {
                 sonuc = SeriPortYaz(Komut.Reset);
-                sonuc.IsSuccess = true;
+                if (!sonuc.IsSuccess)
+                    return sonuc;
                 sonuc.Message = "EllaRen Yeniden Başlatıldı";
             }
             catch (Exception exception)
@@ -491,8 +492,11 @@ namespace FDataSdKartRepair
                         return sonuc;
                     }
                 }
+                else
+                    return sonuc;
             }
-            // DosyaKapat is sent once, only after the last packet.
+            // DosyaKapat is sent once, only after the last packet. A write that fails, as on a
+            // closed port, ends the upload with the write's failure.
             sonuc = SeriPortYaz(Komut.DosyaKapat);
             if (sonuc.IsSuccess)
             {
@@ -505,6 +509,8 @@ namespace FDataSdKartRepair
                     return sonuc;
                 }
             }
+            else
+                return sonuc;
 
             sonuc.IsSuccess = true;
             sonuc.Message = "Paket Yükleme Başarılı";

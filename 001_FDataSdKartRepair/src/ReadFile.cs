@@ -66,7 +66,10 @@ namespace FDataSdKartRepair
             // Empty files are rejected. The length is cast to int, so only files under 2 GB can be
             // read.
             if (fs.Length <= 0)
+            {
+                fs.Close();
                 throw new Exception("Dosya Okuma Başarısız.\r\n Okunan Dosya Uzunluğu Negatif Değer Taşıyamaz");
+            }
             byte[] bytes;
             using (var br = new BinaryReader(fs))
 
@@ -97,6 +100,7 @@ namespace FDataSdKartRepair
                 // Example: with length 100 and start 90, count 10 passes and count 11 throws.
                 if (startIndex + count > fs.Length)
                 {
+                    fs.Close();
                     throw new Exception("Dosya Okuma Başarısız.\r\n Okunacak Dosya İstenilen Offset Özelliklerini Karşılamıyor.");
                 }
 
@@ -110,6 +114,7 @@ namespace FDataSdKartRepair
             }
             else
             {
+                fs.Close();
                 throw new Exception("Dosya Okuma Başarısız.\r\n Okunan Dosya Uzunluğu Negatif Değer Taşıyamaz");
             }
             return bytes;

@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using FDataSdKartRepair;
 using Xunit;
 
@@ -105,6 +109,9 @@ namespace NetTests
         [Fact]
         public void CihazHataDurumuBasarisizlik()
         {
+            // Port kapalıyken paket yazılamaz: yükleme başarısızdır.
+            Assert.False(Constants.PaketYukle(new KeyValuePair<string, byte[]>("kapali", new byte[10])).IsSuccess);
+
             // Kart klasörünün dışındaki bir yol ve açık dosya yokken gelen paket: durum 01.
             Assert.False(Constants.DosyaSil("../disari").IsSuccess);
             Assert.False(Constants.DosyaOlustur("../disari").IsSuccess);
@@ -117,6 +124,29 @@ namespace NetTests
             Assert.False(sonuc.IsSuccess);
             Assert.StartsWith("Paket Yükleme Başarısız.Paket No : 0", sonuc.Message);
             Assert.Empty(_d.Olaylar);
+        }
+    
+        [Fact]
+        public void CevapGelmezseIslemZamanAsimiylaBiter()
+        {
+            // Öbür ucunda cihaz olmayan bir socat çifti: komuta hiç cevap gelmez.
+            var kok = Directory.CreateTempSubdirectory().FullName;
+            var sessiz = Path.Combine(kok, "A");
+            var socat = Process.Start("socat", $"pty,raw,echo=0,link={sessiz} pty,raw,echo=0,link={kok}/B");
+            for (var i = 0; i < 50 && !File.Exists(sessiz); i++)
+                Thread.Sleep(100);
+            Constants.PortNameDegistir(sessiz);
+
+            var sil = Task.Run(() => Constants.DosyaSil("OBD/a"));
+            var bitti = sil.Wait(TimeSpan.FromSeconds(10));
+            _d.PortuKapat();
+            Constants.PortNameDegistir(_d.PortA);
+            socat.Kill();
+            socat.WaitForExit();
+            Directory.Delete(kok, true);
+
+            Assert.True(bitti, "Cevap gelmeyen okuma bitmedi");
+            Assert.False(sil.Result.IsSuccess);
         }
     }
 }

@@ -16,11 +16,17 @@ namespace Telerik.VSX.TextTemplating
             this.compilerErrors = compilerErrors;
         }
         /// <summary>
-        /// Restores only the base exception state when deserialized.
+        /// Restores the base exception state and the compiler errors when deserialized.
         /// </summary>
         protected TemplateException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            this.compilerErrors = (CompilerErrorCollection)info.GetValue("CompilerErrors", typeof(CompilerErrorCollection));
+        }
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("CompilerErrors", this.compilerErrors);
         }
         public CompilerErrorCollection CompilerErrors { get { return this.compilerErrors; } set { this.compilerErrors = value; } }
         public override string ToString()

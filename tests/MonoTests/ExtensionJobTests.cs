@@ -136,6 +136,9 @@ public class ExtensionJobTests : ExtensionTestBase
         Project oldApp = AddApp("OldApp", Old);
         Host.Select(winApp);
         CommandState hidden = Package.GetCommandState("StyleBuilder");
+        // Without the suite's reference the project has no style builder path: null, not an error.
+        object wrap = Activator.CreateInstance(typeof(WinControlsPackage).Assembly.GetType("Telerik.WinControls.VSX.Helpers.ProjectWrap"), winApp);
+        Assert.Null(wrap.GetType().GetProperty("StyleBuilderPath").GetValue(wrap));
         Host.Select(oldApp);
         CommandState shown = Package.GetCommandState("StyleBuilder");
         string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".log");

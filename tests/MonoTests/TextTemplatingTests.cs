@@ -1,6 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using Telerik.VSX.TextTemplating;
 using Xunit;
 
@@ -27,6 +28,16 @@ public class TextTemplatingTests
         errors.Add(new CompilerError("T.tt", 2, 1, "CS0103", "second"));
         string line = new string('-', 100) + Environment.NewLine;
 
-        Assert.Equal("first" + Environment.NewLine + line + "second" + Environment.NewLine + line, new TemplateException(errors).ToString());
+        string text = "first" + Environment.NewLine + line + "second" + Environment.NewLine + line;
+        Assert.Equal(text, new TemplateException(errors).ToString());
+
+        // Serialized and read back, as across an application domain, it keeps its errors.
+        using (MemoryStream stream = new MemoryStream())
+        {
+            BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Serialize(stream, new TemplateException(errors));
+            stream.Position = 0;
+            Assert.Equal(text, formatter.Deserialize(stream).ToString());
+        }
     }
 }

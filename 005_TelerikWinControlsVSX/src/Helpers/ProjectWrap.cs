@@ -115,7 +115,11 @@ namespace Telerik.WinControls.VSX.Helpers
         {
             // first let's get the assembly version we are using
             ProjectAssemblyReferenceBase telerikControlsReference = GetAssemblyReference(TelerikControlsAssemblyName);
-            // Throws NullReferenceException when the project has no Telerik.WinControls reference.
+            // A project without the Telerik.WinControls reference has no style builder.
+            if (telerikControlsReference == null)
+            {
+                return null;
+            }
             AssemblyWrap telerikControlsAssemblyWrap = telerikControlsReference.GetAssemblyReference();
 
             DistributionSearcher distributionSearcher = new WFDistributionSearcher();

@@ -67,9 +67,10 @@ namespace SdcardTroubleshooting
         {
             try
             {
-                // DragMove throws unless the left button is pressed, since MouseDown also fires
-                // for the other buttons.
-                DragMove();
+                // DragMove throws unless the left button is pressed, and MouseDown also fires
+                // for the other buttons, so only the left button moves the window.
+                if (e.ChangedButton == MouseButton.Left)
+                    DragMove();
             }
             catch (Exception exception)
             {

@@ -26,8 +26,9 @@ namespace SdcardTroubleshooting
             try
             {
                 // DragMove throws unless the left button is pressed, yet MouseDown fires for any
-                // button.
-                DragMove();
+                // button, so only the left button moves the window.
+                if (e.ChangedButton == MouseButton.Left)
+                    DragMove();
             }
             catch (Exception exception)
             {

@@ -489,6 +489,8 @@ namespace PrideRio
                                         {
                                             modulCik();
                                         }));
+                                        dosyaNo = 0;
+                                        return;
                                     }
                                     else
                                     {
@@ -505,6 +507,8 @@ namespace PrideRio
                                         {
                                             modulCik();
                                         }));
+                                        dosyaNo = 0;
+                                        return;
                                     }
                                     else
                                     {
@@ -585,7 +589,8 @@ namespace PrideRio
                                     pb.Value = (double)dosyaNo;
                                 }));
                             }
-                            else if (spOkunanAscii.Substring(9, 2) == "06")
+                            // 06 or any other status: the delete is sent again, up to three times.
+                            else
                             {
                                 if (komuthataSayisi >= 3)
                                 {
@@ -594,6 +599,8 @@ namespace PrideRio
                                     {
                                         modulCik();
                                     }));
+                                    dosyaNo = 0;
+                                    return;
                                 }
                                 else
                                 {
@@ -761,6 +768,17 @@ namespace PrideRio
                 for (; ; )
                 {
                     buffer = ck.dosyaPaketYolla(yuklenecekDosyaListesi[dosyaNo], paketNo);
+                    // The packet could not be read from the file (dosyaOku has told the user): the
+                    // update stops and the device leaves module mode.
+                    if (buffer == null)
+                    {
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() =>
+                        {
+                            modulCik();
+                        }));
+                        dosyaNo = 0;
+                        return;
+                    }
 
                     if (td.hex2int(buffer.Substring(13, 4)) < 2048)
                         dosyaBitti = true;
@@ -793,6 +811,8 @@ namespace PrideRio
                                     {
                                         modulCik();
                                     }));
+                                    dosyaNo = 0;
+                                    return;
                                 }
                                 else
                                 {
@@ -800,7 +820,8 @@ namespace PrideRio
                                     continue;
                                 }
                             }
-                            else if (spOkunanAscii.Substring(9, 2) == "09")
+                            // 09 or any other status: the packet is sent again, up to three times.
+                            else
                             {
                                 if (komuthataSayisi >= 3)
                                 {
@@ -809,6 +830,8 @@ namespace PrideRio
                                     {
                                         modulCik();
                                     }));
+                                    dosyaNo = 0;
+                                    return;
                                 }
                                 else
                                 {
@@ -850,6 +873,7 @@ namespace PrideRio
                     sp.WriteTimeout = 50;
                     sp.Open();
                     spYaz(ck.cihazModulGir());
+                    modul = true;
                     sp.Close();
                     return (true);
                 }
@@ -873,6 +897,7 @@ namespace PrideRio
                     sp.Open();
                     
                     spYaz(ck.reset());
+                    modul = false;
                     
                     sp.Close();
                     return (true);
@@ -889,7 +914,9 @@ namespace PrideRio
             {
                 try
                 {
-                    DragMove();
+                    // MouseDown fires for every button, and DragMove throws unless it is the left.
+                    if (e.ChangedButton == MouseButton.Left)
+                        DragMove();
                 }
                 catch (Exception E)
                 {
@@ -984,6 +1011,10 @@ namespace PrideRio
 
             private void guncelle_bt_Click(object sender, RoutedEventArgs e)
             {
+                // An open port is still in an update's hands: setting its name or opening it
+                // again would throw.
+                if (sp.IsOpen)
+                    return;
                 sp.PortName = Settings.Default.portName;
                 sp.Open();
                 if (modulGir() == true)
@@ -1007,11 +1038,12 @@ namespace PrideRio
                     i.Timeout = 5000;
                     i.Credentials = CredentialCache.DefaultNetworkCredentials;
 
-                    HttpWebResponse x = (HttpWebResponse)i.GetResponse();
-
-                    if (x.StatusCode == HttpStatusCode.OK)
+                    using (HttpWebResponse x = (HttpWebResponse)i.GetResponse())
                     {
-                        return true;
+                        if (x.StatusCode == HttpStatusCode.OK)
+                        {
+                            return true;
+                        }
                     }
 
                     return false;
@@ -1035,10 +1067,12 @@ namespace PrideRio
                     i.Timeout = 5000;
                     i.Credentials = CredentialCache.DefaultNetworkCredentials;
 
-                    HttpWebResponse x = (HttpWebResponse)i.GetResponse();
-                    if (x.StatusCode == HttpStatusCode.OK)
+                    using (HttpWebResponse x = (HttpWebResponse)i.GetResponse())
                     {
-                        return true;
+                        if (x.StatusCode == HttpStatusCode.OK)
+                        {
+                            return true;
+                        }
                     }
 
                     return false;
@@ -1057,10 +1091,12 @@ namespace PrideRio
                     i.Timeout = 5000;
                     i.Credentials = CredentialCache.DefaultNetworkCredentials;
 
-                    HttpWebResponse x = (HttpWebResponse)i.GetResponse();
-                    if (x.StatusCode == HttpStatusCode.OK)
+                    using (HttpWebResponse x = (HttpWebResponse)i.GetResponse())
                     {
-                        return true;
+                        if (x.StatusCode == HttpStatusCode.OK)
+                        {
+                            return true;
+                        }
                     }
 
                     return false;
@@ -1099,6 +1135,10 @@ namespace PrideRio
                     }
             
 
+                    // The client is the window's one WebClient: handlers of an earlier update are
+                    // taken off first, so that each download completes once.
+                    istemci.DownloadDataCompleted -= istemci_DownloadDataCompleted;
+                    istemci.DownloadProgressChanged -= istemci_DownloadProgressChanged;
                     istemci.DownloadDataCompleted += new DownloadDataCompletedEventHandler(istemci_DownloadDataCompleted);
                     istemci.DownloadProgressChanged += new DownloadProgressChangedEventHandler(istemci_DownloadProgressChanged);
                     Uri i = new Uri(tempDosyaAdresi);

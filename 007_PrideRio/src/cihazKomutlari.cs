@@ -106,7 +106,12 @@ namespace PrideRio
             // The file offset is paket times 2048. For example, paket 3 reads from byte 6144 and
             // is sent as packet number 0003.
             int oku_boyu = paket * maxDosyaBoyu;
-            string veri = td.ByteArray2hexStr(di.dosyaOku(oku_boyu, path, maxDosyaBoyu));
+            byte[] okunan = di.dosyaOku(oku_boyu, path, maxDosyaBoyu);
+            // dosyaOku gives null when the file or the range cannot be read; then there is no
+            // packet to send.
+            if (okunan == null)
+                return null;
+            string veri = td.ByteArray2hexStr(okunan);
             string toplam;
 
             int x = veri.Length / 2;

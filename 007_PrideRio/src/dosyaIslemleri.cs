@@ -32,19 +32,22 @@ namespace PrideRio
             {
                 string strExeFilePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
                 strExeFilePath = strExeFilePath.Substring(0, strExeFilePath.LastIndexOf("\\")) + "\\temp" + dosyaYolu;
-                FileStream fs = new FileStream(strExeFilePath, FileMode.Open, FileAccess.Read);
-                StreamReader reader = new StreamReader(fs);
-                BinaryReader br = new BinaryReader(fs);
-                // When the range runs past the end of the file, only the bytes up to the end are
-                // returned. For a 100-byte file, offset 90 and length 20 return 10 bytes.
-                if ((offset + okunacakUzunluk) > fs.Length)
+                // The file is closed on every way out, the exception included.
+                using (FileStream fs = new FileStream(strExeFilePath, FileMode.Open, FileAccess.Read))
                 {
+                    StreamReader reader = new StreamReader(fs);
+                    BinaryReader br = new BinaryReader(fs);
+                    // When the range runs past the end of the file, only the bytes up to the end are
+                    // returned. For a 100-byte file, offset 90 and length 20 return 10 bytes.
+                    if ((offset + okunacakUzunluk) > fs.Length)
+                    {
+                        fs.Seek(offset, SeekOrigin.Begin);
+                        int uzunluk = (int)fs.Length - offset;
+                        return br.ReadBytes(uzunluk);
+                    }
                     fs.Seek(offset, SeekOrigin.Begin);
-                    int uzunluk = (int)fs.Length - offset;
-                    return br.ReadBytes(uzunluk);
+                    return br.ReadBytes(okunacakUzunluk);
                 }
-                fs.Seek(offset, SeekOrigin.Begin);
-                return br.ReadBytes(okunacakUzunluk);
             }
             catch (Exception ex)
             {

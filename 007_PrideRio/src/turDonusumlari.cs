@@ -12,9 +12,9 @@ namespace PrideRio
 
             for (int i = 0; i < giris.Length; i++)
             {
-                // The "X" format has no zero padding, so a character below 0x10 yields one digit.
-                // For example, "AB" gives "4142", but "\n" gives "A".
-                sb.Append(Convert.ToInt32(giris[i]).ToString("X"));
+                // Two digits per character, so a character below 0x10 is padded: "AB" gives "4142"
+                // and "\n" gives "0A".
+                sb.Append(Convert.ToInt32(giris[i]).ToString("X2"));
             }
 
             return sb.ToString().ToUpper();

@@ -67,5 +67,13 @@ namespace NetTests
             Assert.False(ReadFile.Create(Path.Combine(klasor, "yok", "x"), new byte[1]));
             Directory.Delete(klasor, true);
         }
+    
+        [Fact]
+        public void PrideRioHexDonusumuKarakterBasinaIkiHane()
+        {
+            // 007'nin komutlarındaki adlar ascii2Hex ile gider; ikişer hane okuyan çözüm aynı metni vermeli.
+            var td = new PrideRio.turDonusumlari();
+            Assert.Equal("A\tB", td.HexString2Ascii(td.ascii2Hex("A\tB")));
+        }
     }
 }

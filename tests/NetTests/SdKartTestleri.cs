@@ -127,9 +127,9 @@ namespace NetTests
         }
     
         [Fact]
-        public void CevapGelmezseIslemZamanAsimiylaBiter()
+        public void SessizVeKopanCihazBasarisizlik()
         {
-            // Öbür ucunda cihaz olmayan bir socat çifti: komuta hiç cevap gelmez.
+            // Öbür ucunda cihaz olmayan bir socat çifti: komuta hiç cevap gelmez; sonra çift kapanır.
             var kok = Directory.CreateTempSubdirectory().FullName;
             var sessiz = Path.Combine(kok, "A");
             var socat = Process.Start("socat", $"pty,raw,echo=0,link={sessiz} pty,raw,echo=0,link={kok}/B");
@@ -139,14 +139,16 @@ namespace NetTests
 
             var sil = Task.Run(() => Constants.DosyaSil("OBD/a"));
             var bitti = sil.Wait(TimeSpan.FromSeconds(10));
-            _d.PortuKapat();
-            Constants.PortNameDegistir(_d.PortA);
             socat.Kill();
             socat.WaitForExit();
+            var reset = Constants.Reset();
+            _d.PortuKapat();
+            Constants.PortNameDegistir(_d.PortA);
             Directory.Delete(kok, true);
 
             Assert.True(bitti, "Cevap gelmeyen okuma bitmedi");
             Assert.False(sil.Result.IsSuccess);
+            Assert.False(reset.IsSuccess, reset.Message);
         }
     }
 }

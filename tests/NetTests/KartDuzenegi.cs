@@ -30,16 +30,13 @@ namespace NetTests
             Klasor = Path.Combine(_kok, "kart");
             try
             {
-                _socat = Process.Start(new ProcessStartInfo("socat",
-                    $"pty,raw,echo=0,link={PortA} pty,raw,echo=0,link={portB}") { RedirectStandardError = true });
+                _socat = CiftAc(PortA, portB);
             }
             catch (Win32Exception ex)
             {
                 Directory.Delete(_kok, true);
                 throw new InvalidOperationException("socat bulunamadı (apt-get install socat)", ex);
             }
-            for (var i = 0; i < 50 && !(File.Exists(PortA) && File.Exists(portB)); i++)
-                Thread.Sleep(100);
             if (!File.Exists(PortA) || !File.Exists(portB))
             {
                 Dispose();
@@ -52,6 +49,16 @@ namespace NetTests
             Constants.DosyaSilindi += (s, e) => Olaylar.Add($"sil {e.DosyaSiraNo}/{e.ToplamDosyaSayisi} {e.DosyaAdi}");
             Constants.DosyaOlusturuldu += (s, e) => Olaylar.Add($"olustur {e.DosyaSiraNo}/{e.ToplamDosyaSatisi} {e.DosyaAdi}");
             Constants.PaketYuklendi += (s, e) => Olaylar.Add($"paket {e.PaketNo}/{e.ToplamPaketSayisi} {e.DosyaAdi}");
+        }
+
+        /// <summary>socat ile uçları a ve b olan bir pseudo-terminal çifti açar, uçlar görünene dek bekler.</summary>
+        public static Process CiftAc(string a, string b)
+        {
+            var socat = Process.Start(new ProcessStartInfo("socat",
+                $"pty,raw,echo=0,link={a} pty,raw,echo=0,link={b}") { RedirectStandardError = true });
+            for (var i = 0; i < 50 && !(File.Exists(a) && File.Exists(b)); i++)
+                Thread.Sleep(100);
+            return socat;
         }
 
         /// <summary>Kart klasöründeki dosyanın yolu.</summary>

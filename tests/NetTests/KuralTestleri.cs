@@ -67,7 +67,7 @@ namespace NetTests
             Assert.False(ReadFile.Create(Path.Combine(klasor, "yok", "x"), new byte[1]));
             Directory.Delete(klasor, true);
         }
-    
+
         [Fact]
         public void PrideRioHexDonusumuKarakterBasinaIkiHane()
         {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using FDataSdKartRepair;
 using Xunit;
@@ -125,16 +123,14 @@ namespace NetTests
             Assert.StartsWith("Paket Yükleme Başarısız.Paket No : 0", sonuc.Message);
             Assert.Empty(_d.Olaylar);
         }
-    
+
         [Fact]
         public void SessizVeKopanCihazBasarisizlik()
         {
             // Öbür ucunda cihaz olmayan bir socat çifti: komuta hiç cevap gelmez; sonra çift kapanır.
             var kok = Directory.CreateTempSubdirectory().FullName;
             var sessiz = Path.Combine(kok, "A");
-            var socat = Process.Start("socat", $"pty,raw,echo=0,link={sessiz} pty,raw,echo=0,link={kok}/B");
-            for (var i = 0; i < 50 && !File.Exists(sessiz); i++)
-                Thread.Sleep(100);
+            var socat = KartDuzenegi.CiftAc(sessiz, Path.Combine(kok, "B"));
             Constants.PortNameDegistir(sessiz);
 
             var sil = Task.Run(() => Constants.DosyaSil("OBD/a"));

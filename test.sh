@@ -12,7 +12,8 @@ if ((${#need[@]})); then
 fi
 dotnet build BackEnd.slnx -v q -nologo || exit 1
 log=$(mktemp)
-dotnet test tests/NetTests --no-build -nologo 2>&1 | tee "$log"; rc=${PIPESTATUS[0]}
+# A test that hangs (a serial read or write that never ends) is stopped after 5 minutes and fails the run.
+dotnet test tests/NetTests --no-build -nologo --blame-hang-timeout 5m --blame-hang-dump-type none 2>&1 | tee "$log"; rc=${PIPESTATUS[0]}
 # The Mono tests get a registry of their own: HKCU lives under $HOME, HKLM under MONO_REGISTRY_PATH.
 home=$(mktemp -d)
 HOME=$home MONO_REGISTRY_PATH=$home/machine xvfb-run -a dotnet test tests/MonoTests --no-build -nologo 2>&1 | tee -a "$log"; rc=$((rc | PIPESTATUS[0]))

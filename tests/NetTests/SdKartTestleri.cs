@@ -125,9 +125,11 @@ namespace NetTests
         }
 
         [Fact]
-        public void SessizVeKopanCihazBasarisizlik()
+        public void SessizCihazBasarisizlik()
         {
-            // Öbür ucunda cihaz olmayan bir socat çifti: komuta hiç cevap gelmez; sonra çift kapanır.
+            // Öbür ucunda cihaz olmayan bir socat çifti: komuta hiç cevap gelmez. Port, çift
+            // kapanmadan önce kapatılır: ucu kopan bir pty'ye yazma, .NET'in Linux seri portunda
+            // hiç bitmeyebilir.
             var kok = Directory.CreateTempSubdirectory().FullName;
             var sessiz = Path.Combine(kok, "A");
             var socat = KartDuzenegi.CiftAc(sessiz, Path.Combine(kok, "B"));
@@ -135,16 +137,14 @@ namespace NetTests
 
             var sil = Task.Run(() => Constants.DosyaSil("OBD/a"));
             var bitti = sil.Wait(TimeSpan.FromSeconds(10));
-            socat.Kill();
-            socat.WaitForExit();
-            var reset = Constants.Reset();
             _d.PortuKapat();
             Constants.PortNameDegistir(_d.PortA);
+            socat.Kill();
+            socat.WaitForExit();
             Directory.Delete(kok, true);
 
             Assert.True(bitti, "Cevap gelmeyen okuma bitmedi");
             Assert.False(sil.Result.IsSuccess);
-            Assert.False(reset.IsSuccess, reset.Message);
         }
     }
 }

@@ -3,7 +3,7 @@ using System.CodeDom.Compiler;
 using System.IO;
 using Telerik.VSX.TextTemplating;
 
-// Part 004's two jobs: a processed file saved where its folder does not exist yet, and the text
+// Telerik.VSX.TextTemplating's two jobs: a processed file saved where its folder does not exist yet, and the text
 // of a template exception made from two compiler errors. Argument: the file's path (optional).
 class Program
 {

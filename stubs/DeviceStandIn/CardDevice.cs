@@ -1,4 +1,4 @@
-// Stands in for the card module (the device behind the serial port that part 001 drives): it
+// Stands in for the card module (the device behind the serial port that FDataSdKartRepair drives): it
 // answers the frames Komut builds on one end of a pseudo-terminal pair and keeps the card's files
 // in a folder.
 using System;

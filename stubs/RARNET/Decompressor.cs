@@ -1,4 +1,4 @@
-// Stand-in for RARNET.Decompressor, the RAR extraction library part 007 calls: it hands the work on to SharpCompress.
+// Stand-in for RARNET.Decompressor, the RAR extraction library PrideRio calls: it hands the work on to SharpCompress.
 using SharpCompress.Archives;
 using SharpCompress.Common;
 

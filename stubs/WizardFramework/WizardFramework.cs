@@ -1,5 +1,5 @@
 // Stand-in for the outside wizard framework (namespaces Telerik.WizardFramework, .ScenarioDriven
-// and .UI) that cannot be had: only the members parts 003 and 005 call.
+// and .UI) that cannot be had: only the members Telerik.VSX and Telerik.WinControls.VSX call.
 using System.Collections.Generic;
 using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-// Stand-in for the WPF toolkit's BusyIndicator that part 007's window uses: only IsBusy and BusyContent.
+// Stand-in for the WPF toolkit's BusyIndicator that PrideRio's window uses: only IsBusy and BusyContent.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;

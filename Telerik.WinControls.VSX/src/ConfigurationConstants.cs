@@ -14,8 +14,7 @@ namespace Telerik.WinControls.VSX
         public const string StyleBuilderExecutableFileName = "VisualStyleBuilder.exe";
 
         /// <summary>
-        /// These two values are repeated as literals in the reference update actions; keep them in
-        /// step.
+        /// The reference update actions read these two values.
         /// </summary>
         public const string WinFormsReferenceMask = "Telerik";
 

@@ -18,7 +18,7 @@ namespace Telerik.WinControls.VSX.AssemblyDiscovery
         {
             get
             {
-                return "RCWF";
+                return GlobalConstants.RadControlsForWinFormsProductCode;
             }
         }
 

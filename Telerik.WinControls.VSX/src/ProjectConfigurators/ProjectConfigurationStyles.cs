@@ -139,7 +139,7 @@ namespace Telerik.WinControls.VSX.ProjectConfigurators
         private static IPropertyDataDictionary GetExistingProjectPreWizardData(WizardContext context)
         {
             PropertyDataDictionary propertyData = new PropertyDataDictionary();
-            Telerik.VSX.Internal.AssemblyWrap mainAssembly = context.Project.GetAssemblyReference("Telerik.WinControls").GetAssemblyReference();
+            Telerik.VSX.Internal.AssemblyWrap mainAssembly = context.Project.GetAssemblyReference(Telerik.WinControls.VSX.ConfigurationConstants.WinControlsAssemblyName).GetAssemblyReference();
             string mainAssemblyLoadInformation = mainAssembly.LoadInformation;
 
             // Only managed assemblies get the platform suffix. For example "X, Culture=neutral"

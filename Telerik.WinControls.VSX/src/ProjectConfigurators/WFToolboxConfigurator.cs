@@ -26,7 +26,7 @@ namespace Telerik.WinControls.VSX.ProjectConfigurators
         protected override string GetLatestToolboxAssemblyLoadInfo()
         {
             ToolboxItemsSeeker seeker = new ToolboxItemsSeeker(context.DTE);
-            return seeker.GetLatestAssemblyLoadInfo("Telerik.WinControls");
+            return seeker.GetLatestAssemblyLoadInfo(ConfigurationConstants.WinControlsAssemblyName);
         }
     }
 }

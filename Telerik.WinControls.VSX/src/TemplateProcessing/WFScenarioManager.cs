@@ -80,7 +80,7 @@ namespace Telerik.WinControls.VSX.TemplateProcessing
         /// </summary>
         private static string GetMainAssemblyLoadInformation(ProjectWrap project)
         {            
-            ProjectAssemblyReferenceBase assemblyReference = project.GetAssemblyReference("Telerik.WinControls");
+            ProjectAssemblyReferenceBase assemblyReference = project.GetAssemblyReference(Telerik.WinControls.VSX.ConfigurationConstants.WinControlsAssemblyName);
             string loadInformation = string.Empty;
 
             if (assemblyReference == null)

@@ -15,7 +15,6 @@ namespace FDataSdKartRepair
         /// </summary>
         public static string SeriNoHesapla(this string data)
         {
-            string returnResult;
             try
             {
                 var result = "";
@@ -28,13 +27,12 @@ namespace FDataSdKartRepair
                 result += (byte.Parse(data.Substring(15, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture) ^ 0xD3)
                     .ToString("X2");
 
-                returnResult = result;
+                return result;
             }
             catch (Exception)
             {
-                returnResult = string.Empty;
+                return string.Empty;
             }
-            return returnResult;
         }
 
         /// <summary>

@@ -586,7 +586,7 @@ namespace PrideRio
                                 dosyaNo++;
                                 this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() =>
                                 {
-                                    pb.Value = (double)dosyaNo;
+                                    pb.Value = dosyaNo;
                                 }));
                             }
                             // 06 or any other status: the delete is sent again, up to three times.

@@ -35,7 +35,6 @@ namespace PrideRio
                 // The file is closed on every way out, the exception included.
                 using (FileStream fs = new FileStream(strExeFilePath, FileMode.Open, FileAccess.Read))
                 {
-                    StreamReader reader = new StreamReader(fs);
                     BinaryReader br = new BinaryReader(fs);
                     // When the range runs past the end of the file, only the bytes up to the end are
                     // returned. For a 100-byte file, offset 90 and length 20 return 10 bytes.

@@ -15,9 +15,7 @@ namespace Telerik.VSX.ProjectConfiguration
             // The context is rebound to the located project before the actions run, so they act on
             // it and not on whatever was known during data collection.
             base.WizardContext.Reinitialize(project);
-            bool executionSuccessful = base.ExecuteActions();
-                
-            return executionSuccessful;
+            return base.ExecuteActions();
         }
     }
 }

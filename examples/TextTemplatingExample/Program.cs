@@ -3,8 +3,9 @@ using System.CodeDom.Compiler;
 using System.IO;
 using Telerik.VSX.TextTemplating;
 
-// Telerik.VSX.TextTemplating's two jobs: a processed file saved where its folder does not exist yet, and the text
-// of a template exception made from two compiler errors. Argument: the file's path (optional).
+// Telerik.VSX.TextTemplating's two jobs: a processed file saved where its folder does not exist
+// yet, and the text of a template exception made from two compiler errors. Argument: the file's
+// path (optional).
 class Program
 {
     static void Main(string[] args)

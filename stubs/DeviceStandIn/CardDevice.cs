@@ -1,6 +1,6 @@
-// Stands in for the card module (the device behind the serial port that FDataSdKartRepair drives): it
-// answers the frames Komut builds on one end of a pseudo-terminal pair and keeps the card's files
-// in a folder.
+// Stands in for the card module (the device behind the serial port that FDataSdKartRepair drives):
+// it answers the frames Komut builds on one end of a pseudo-terminal pair and keeps the card's
+// files in a folder.
 using System;
 using System.Globalization;
 using System.IO;

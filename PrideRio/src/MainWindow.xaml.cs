@@ -32,7 +32,6 @@ namespace PrideRio
         WebClient istemci = new WebClient();
 
         bool progress, modul, listeAlındı, dosyaOlusturuluyor;
-        Stream strm;
         int dosyaNo, paketNo, cevapGelmedi, komuthataSayisi;
 
         islemDurum isd;

@@ -8,9 +8,6 @@ namespace PrideRio
         turDonusumlari td = new turDonusumlari();
         dosyaIslemleri di = new dosyaIslemleri();
 
-        byte[] paketNo = new byte[2];
-        byte[] uzunluk = new byte[2];
-
         int maxDosyaBoyu = 1024 * 2;
 
         public string seriNoHesapla(string data)
